@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class OpenTwitPage : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+        GetComponent<tk2dUIItem>().OnClick += OpenTwitter;
+	}
+
+    void OpenTwitter()
+    {
+        float time = Time.timeSinceLevelLoad;
+        
+       
+        Application.OpenURL("twitter://user?id=1000000000");
+        // If opening the app link returned within a second, the web page is opened too.
+        if (Time.timeSinceLevelLoad - time <= 1f)
+        {
+            Application.OpenURL("https://twitter.com/PririrexGames");
+        }
+
+    }
+}
