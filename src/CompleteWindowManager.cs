@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CompleteWindowManager : MonoBehaviour
+{
+    public bool levelUp;
+
+    void Start()
+    {
+        levelUp = TemporaryInformation.SharedInformation.LevelUp;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class FacebookFriendView : MonoBehaviour
+{
+    public long friendId;
+
+    public long getFriendId()
+    {
+        return friendId;
+    }
+}

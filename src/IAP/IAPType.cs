@@ -1,0 +1,9 @@
+namespace Assets.Scripts.IAP
+{
+    public enum IAPType
+    {
+        Bank,
+        Coin,
+        PaymentMethod
+    }
+}

@@ -1,0 +1,4 @@
+public class LevelInformation
+{
+    public string Name;
+}
