@@ -6,7 +6,7 @@ using Xunit;
 
 /// <summary>
 /// Drives the example's scene as the example does. The engine and the singletons are shared, so
-/// the tests run one at a time, each in a new folder with a new player.
+/// the tests run one at a time, each with a new player and no saved data.
 /// </summary>
 public class MenuTests
 {
@@ -17,7 +17,8 @@ public class MenuTests
     public MenuTests()
     {
         Console.SetOut(output);
-        Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory().FullName);
+        Directory.SetCurrentDirectory(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "MenuTests")).FullName);
+        File.Delete("PlayerInformation");
         TemporaryInformation.SharedInformation = new TemporaryInformation();
         Store.Pays = false;
         Social.localUser.authenticated = false;
