@@ -59,8 +59,8 @@ public class MenuManager : MonoBehaviour
         }
         shop.OnClick += ShowShop;
         purse.OnClick += ShowShopMoney;
-        // ShowComplete places its window directly, without ShowWindow, so it does not raise
-        // _windowOpened.
+        // ShowComplete places its window directly, without ShowWindow, and raises _windowOpened
+        // itself.
         if (TemporaryInformation.SharedInformation.CompleteWindowShow)
         {
             ShowComplete();
@@ -275,6 +275,7 @@ public class MenuManager : MonoBehaviour
         currentWindow = completeWindow;
         // Snaps into place with no tween and no curtain collider.
         completeWindow.transform.localPosition = new Vector3(0f, 0f, -26f);
+        _windowOpened++;
 
     }
 

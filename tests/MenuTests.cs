@@ -199,6 +199,9 @@ public class MenuTests
         Assert.True(OnScreen(menu.completeWindow));
         Click("CloseCompleteWindow");
         Assert.True(OnScreen(menu.shopWindow));
+        Engine.PressKey(KeyCode.Escape);
+        scene.Play(1);
+        Assert.False(Engine.hasQuit);
         TemporaryInformation.SharedInformation.LevelUp = true;
         Restart();
         scene.Play(1);
