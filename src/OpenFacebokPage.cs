@@ -11,10 +11,10 @@ public class OpenFacebokPage : MonoBehaviour
 
     void OpenFacebook()
     {
-	float time = Time.timeSinceLevelLoad;
+	float time = Time.realtimeSinceStartup;
         Application.OpenURL("fb://profile/100000000000000");
         // If opening the app link returned within a second, the web page is opened too.
-        if (Time.timeSinceLevelLoad-time<=1f)
+        if (Time.realtimeSinceStartup-time<=1f)
         {
             Application.OpenURL("https://www.facebook.com/PririrexGames");
         }

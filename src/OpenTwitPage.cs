@@ -9,12 +9,12 @@ public class OpenTwitPage : MonoBehaviour {
 
     void OpenTwitter()
     {
-        float time = Time.timeSinceLevelLoad;
+        float time = Time.realtimeSinceStartup;
         
        
         Application.OpenURL("twitter://user?id=1000000000");
         // If opening the app link returned within a second, the web page is opened too.
-        if (Time.timeSinceLevelLoad - time <= 1f)
+        if (Time.realtimeSinceStartup - time <= 1f)
         {
             Application.OpenURL("https://twitter.com/PririrexGames");
         }

@@ -35,7 +35,6 @@ namespace UnityEngine
             routines.Clear();
             pressed.Clear();
             PlayerPrefs.values.Clear();
-            Time.timeSinceLevelLoad = 0f;
             hasQuit = false;
         }
 
@@ -79,7 +78,6 @@ namespace UnityEngine
                     Step(routine);
                 }
             }
-            Time.timeSinceLevelLoad += Time.deltaTime;
         }
 
         /// <summary>
@@ -116,7 +114,15 @@ namespace UnityEngine
     {
         public const float deltaTime = 0.05f;
 
-        public static float timeSinceLevelLoad { get; internal set; }
+        static System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+
+        /// <summary>
+        /// Real seconds since the start, which also move on within a frame.
+        /// </summary>
+        public static float realtimeSinceStartup
+        {
+            get { return (float)clock.Elapsed.TotalSeconds; }
+        }
     }
 
     public enum KeyCode
