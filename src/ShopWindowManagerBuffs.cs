@@ -108,8 +108,6 @@ public class ShopWindowManagerBuffs : MonoBehaviour
                 state.BuffTime = System.DateTime.Now;
                 PlayerInformation.SharedInformation.BuffStates.Add(state);
                 GA.API.Design.NewEvent("Player:BuyBuff:" + state.Information.Id);
-                var jsonDict = new Dictionary<string, string>();
-                jsonDict.Add("Type", state.Information.Id.ToString());
             }
         }
         else
